@@ -4,12 +4,6 @@ using System;
 using UnityEngine.UI;
 using Cinemachine;
 
-public enum GameStatus {
-    START,
-    PLAYING,
-    NOTPLAYING,
-    DEAD
-}
 #region declaring variables
 /// <summary>
 /// Every TimeOfBeat seconds the old tile starts shrinking and a new one spawns one step up-left; a
@@ -181,7 +175,7 @@ public class PlayerFinalController : MonoBehaviour {
     }
 
     void Update() {
-        if (gameStatus == GameStatus.START) {
+        if (gameStatus == GameStatus.STARTOFGAME) {
             if (Input.GetKeyDown(KeyCode.Space) || Input.GetMouseButtonDown(0)) {
                 GameObject temptile = Instantiate(TilePrefab, TilePosition, TilePrefab.transform.rotation);
                 firstBlock = temptile.GetComponent<destroyThisBlock>();
@@ -261,7 +255,7 @@ public class PlayerFinalController : MonoBehaviour {
             
             // The fall runs twenty times faster than the rise. Near the drop point the jump is
             // halted so it stops moving the transform, then animator and music start.
-            if(playerMovingState == PlayerMovingState.PERFORMINGDONGING){
+            if(playerMovingState == PlayerMovingState.DROPPOSITION){
                 transform.position = Vector3.MoveTowards(transform.position, dropPosition, Time.deltaTime * speedofAfterDead * 20);
                  if (Vector3.Distance(transform.position, dropPosition) < 1d ) {
                     playerMovingState = PlayerMovingState.UPPOSITION;
