@@ -111,7 +111,7 @@ public static class Scenes {
         movement.heightOfJump = 2f;
         movement.speedOfJump = 10f;
         movement.minSenseTime = 0.2f;
-        movement.maxSenseTime = 0.6f;
+        movement.maxSenseTime = 0.5f;
         movement.playerMotionSprites = new[] { Art("land"), Art("hop1"), Art("hop2") };
         movement.beatClip = BeatSound();
         movement.tapToStartText = tapToStart;

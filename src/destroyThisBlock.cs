@@ -63,6 +63,6 @@ public class destroyThisBlock : MonoBehaviour {
 
     void atDestroying() {
        PlayerFinalController playerController = FindObjectOfType<PlayerFinalController>();
-        playerController.isPlayerStillAt(transform.position);
+        playerController?.isPlayerStillAt(transform.position);
     }
 }
