@@ -35,7 +35,6 @@ public class RuleTests : SceneTest {
 
     [Fact]
     public void ASecondTapInTheWindowOrATapDuringTheFirstHopIsTooEarly() {
-        Die();
         var controller = Play();
         NextBeat();
         Do("wait 0.6");
