@@ -74,6 +74,7 @@ public class PlayerMovement : MonoBehaviour
 
 
     private bool firstStartOfGame;
+    private bool jumpedInThisBeat;
 
     public Text tapToStartText;
     public Text gameOver;
@@ -128,6 +129,7 @@ public class PlayerMovement : MonoBehaviour
                         centerTempPosition.y = currentPlatForm.position.y + heightOfJump;
 
                         startMotion = true;
+                        jumpedInThisBeat = true;
 
                         playerSpriteRendrer.sprite = playerMotionSprites[spriteIndex];
 
@@ -147,7 +149,7 @@ public class PlayerMovement : MonoBehaviour
 
 
             }
-            else
+            else if (tempTime >= maxSenseTime && !jumpedInThisBeat)
             {
 
 
@@ -163,6 +165,7 @@ public class PlayerMovement : MonoBehaviour
             if (tempTime > timeOfBeat)
             {
                 tempTime = 0f;
+                jumpedInThisBeat = false;
                 Instantiate(beatClip, beatClip.transform.position, beatClip.transform.rotation);
 
 
@@ -228,6 +231,7 @@ public class PlayerMovement : MonoBehaviour
                 centerTempPosition.y = currentPlatForm.position.y + heightOfJump;
 
                 startMotion = true;
+                jumpedInThisBeat = true;
 
                 playerSpriteRendrer.sprite = playerMotionSprites[spriteIndex];
                 spriteIndex++;

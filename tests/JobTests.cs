@@ -176,7 +176,7 @@ public class JobTests : SceneTest {
         Assert.True(HasTileAt(new Vector3(-3f, 1f, 0f)));
         Do("wait 0.6");
         Assert.Equal(new Vector3(-3f, 1f, 0f), Player.transform.position);
-        Assert.Equal("Game Over", Shown("GameOverText"));
+        Assert.Null(Shown("GameOverText"));
 
         while (!HasTileAt(new Vector3(-6f, 2f, 0f))) Step();
         Assert.Single(Object.FindObjectsOfType<AudioSourcDestroyer>());
@@ -184,8 +184,11 @@ public class JobTests : SceneTest {
         Do("tap");
         Do("wait 0.6");
         Assert.Equal(new Vector3(-6f, 2f, 0f), Player.transform.position);
+        Assert.Null(Shown("GameOverText"));
         Do("wait 0.5");
         Assert.False(HasTileAt(Vector3.zero));
         Assert.Equal(3, Tiles.Length);
+        Do("wait 0.2");
+        Assert.Equal("Game Over", Shown("GameOverText"));
     }
 }
