@@ -104,7 +104,7 @@ public class PlayerFinalController : MonoBehaviour {
     }
 
     string getTextInfo() {
-        return infoText.text.ToString();
+        return infoText.text;
     }
 
     void addScore() {
@@ -257,7 +257,7 @@ public class PlayerFinalController : MonoBehaviour {
             // halted so it stops moving the transform, then animator and music start.
             if(playerMovingState == PlayerMovingState.DROPPOSITION){
                 transform.position = Vector3.MoveTowards(transform.position, dropPosition, Time.deltaTime * speedofAfterDead * 20);
-                 if (Vector3.Distance(transform.position, dropPosition) < 1d ) {
+                 if (Vector3.Distance(transform.position, dropPosition) < 1f ) {
                     playerMovingState = PlayerMovingState.UPPOSITION;
                     jumpHandling.stopJump();
                     animator.enabled = true;
@@ -278,7 +278,7 @@ public class PlayerFinalController : MonoBehaviour {
                     }
                 }
    
-                if (Vector3.Distance(transform.position, upposition) < 1d) {
+                if (Vector3.Distance(transform.position, upposition) < 1f) {
                     Debug.Log("Game End");
                     gameStatus = GameStatus.NOTPLAYING;
                     playerMovingState = PlayerMovingState.NOPOSITION;
