@@ -18,13 +18,13 @@ public class JumpHandling : MonoBehaviour {
     public Vector3 start;
     public float percent;
     private float timeOfJump;
-    private PlayerFinalController playerMovement;
+    private PlayerFinalController playerController;
 
 
     private bool NotifyWhenComplete;
     // Use this for initialization
     void Start() {
-        playerMovement = GetComponent<PlayerFinalController>();
+        playerController = GetComponent<PlayerFinalController>();
     }
     public void stopJump() {
         startJump = false;

@@ -32,7 +32,7 @@ public class Startanimation : MonoBehaviour
     private float tempTime;
 
 
-    private PlayerFinalController playerMovement;
+    private PlayerFinalController playerController;
 
 
 
@@ -48,10 +48,10 @@ public class Startanimation : MonoBehaviour
         cinemBrain.gameObject.SetActive(false);
         spriteRendrer = GetComponent<SpriteRenderer>();
 
-        playerMovement = GetComponent<PlayerFinalController>();
+        playerController = GetComponent<PlayerFinalController>();
 
         // PlayerFinalController stays disabled until the walk reaches playPosition.
-        playerMovement.enabled = false;
+        playerController.enabled = false;
     }
 
 
@@ -89,7 +89,7 @@ public class Startanimation : MonoBehaviour
                 cinemBrain.gameObject.SetActive(true);
                 spriteRendrer.sprite = standingSprite;
 
-                playerMovement.enabled = true;
+                playerController.enabled = true;
             }
 
 
