@@ -14,13 +14,13 @@ public class AdShowController : MonoBehaviour {
 	void Update () {
 		
 	}
-	private void newAddRequestAdd(){
-		PlayerPrefs.SetInt ("Request-Of-Ad", getAddRequests () + 1);
+	private void newAdRequest(){
+		PlayerPrefs.SetInt ("Request-Of-Ad", getAdRequests () + 1);
 	}
-	private void setZeroAddCounter(){
+	private void setZeroAdCounter(){
 		PlayerPrefs.SetInt ("Request-Of-Ad", 0);
 	}
-	private int getAddRequests(){
+	private int getAdRequests(){
 		return PlayerPrefs.GetInt ("Request-Of-Ad", 0);
 	}
 
@@ -36,11 +36,11 @@ public class AdShowController : MonoBehaviour {
 	/// shows once, later a video, and the count resets to 0.
 	/// </summary>
 	public void showAtEndAdRequest(){
-		this.newAddRequestAdd ();
-		if (this.getAddRequests () % 6 == 0 && this.getAddRequests () <= 12) {
+		this.newAdRequest ();
+		if (this.getAdRequests () % 6 == 0 && this.getAdRequests () <= 12) {
 			showInterstitial ();
 		}
-		if (this.getAddRequests () % 19 == 0 && this.getAddRequests () >18) {
+		if (this.getAdRequests () % 19 == 0 && this.getAdRequests () >18) {
 			if(!this.isReviewDone()){
 				// Marked done before showing, so the panel appears only once even if the player
 				// never rates.
@@ -49,7 +49,7 @@ public class AdShowController : MonoBehaviour {
 			}else{
 				showVideo ();
 			}
-			setZeroAddCounter ();
+			setZeroAdCounter ();
 		}
 	}
 	private void showReviewPanel(){
