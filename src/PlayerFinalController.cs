@@ -301,9 +301,9 @@ public class PlayerFinalController : MonoBehaviour {
         firstTapSense = false;
     }
 
-    IEnumerator lateDead(float timeOfW) {
+    IEnumerator lateDead(float timeToWait) {
         switchCineMachineToNormalCam();
-        yield return new WaitForSeconds(timeOfW);
+        yield return new WaitForSeconds(timeToWait);
         PlayerDead();
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class destroyThisBlock : MonoBehaviour {
     [Header("Start Of Ending Tile")]
-    bool stratDestroying;
+    bool startDestroying;
     float timeOfDestroy;
     float tempTime;
     public float timer;
@@ -31,7 +31,7 @@ public class destroyThisBlock : MonoBehaviour {
         start = Vector3.one;
         Point = Vector3.zero;
         Difference = Point - start;
-        stratDestroying = true;
+        startDestroying = true;
         timeOfDestroy = timetoDestroy;
     }
 	// Update is called once per frame
@@ -43,7 +43,7 @@ public class destroyThisBlock : MonoBehaviour {
             }
         }
 
-        if(stratDestroying){
+        if(startDestroying){
             
             if (timer <= timeOfDestroy) {
 
